@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class MultiResGameObject : MonoBehaviour
+{	
+	public bool MultiresPosition=true;
+	public bool MultiresScale=true;
+	
+	void Start ()
+	{
+		float sw=Screen.width;
+		float sh=Screen.height;
+
+		float objScaleX=transform.localScale.x;
+		float objScaleY=transform.localScale.y;
+		// The factor 0.6*sw/sh is 1 at 800x480 and about 1.067 at 1280x720; only X changes.
+		float tmpOScaleX1=objScaleX*480f/800f*sw/sh;
+		float tmpOScaleY2=objScaleY*800f/480f*sw/sh;
+		if(MultiresScale)
+		{
+			transform.localScale=new Vector3(tmpOScaleX1,transform.localScale.y,transform.localScale.z);
+		}
+		if(MultiresPosition)
+		{
+			float posX=transform.localPosition.x*480f/800f*sw/sh;
+			transform.localPosition=new Vector3(posX,transform.localPosition.y,transform.localPosition.z);
+		}
+	}
+}
