@@ -467,7 +467,7 @@ public class CarController : MonoBehaviour
     void OnCollisionEnter(Collision collision)
     {
         // Hits with objects tagged "Terrain" only restart the collision timer; other hits play the
-        // crash sound once, when a "Collider" part touches.
+        // crash sound once, and take the cash penalty, when a "Collider" part touches.
         if(isCollisionEnable && collision.collider.tag != "Terrain")
         {
             for (int i = 0; i < collision.contacts.Length; i++) {
@@ -478,6 +478,7 @@ public class CarController : MonoBehaviour
                     GameObject obj = GameObject.FindGameObjectWithTag("GamePlay");
                     GamePlayScript gScript = obj.GetComponent<GamePlayScript>();
                     audio.PlayOneShot(crashsound);
+                    gScript.CalculateMoney();
                     break;
                 }
             }

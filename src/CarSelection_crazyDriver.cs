@@ -28,9 +28,6 @@ public class CarSelection_crazyDriver : MonoBehaviour
     public GameObject loading;
     void Start()
     {
-        // Every saved value is wiped on each start of this scene, so cash, unlocks and the
-        // selected car never carry over, and only boat1 stays unlocked.
-        PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("boat1_unlocked", 1);
 		// add gui gameObjects and pricetags gameObject in Cars[] from Inspector
 
@@ -59,8 +56,8 @@ public class CarSelection_crazyDriver : MonoBehaviour
 		int unlocked = PlayerPrefs.GetInt (ActiveCar.name + "_unlocked", 0);
 		if (unlocked == 0) {
 
-			// The price must be strictly below the cash; having exactly the price is not enough.
-			if (Cars[activeIndex].price < AmountInWallet) 
+			// Having at least the price in cash is enough.
+			if (Cars[activeIndex].price <= AmountInWallet) 
 			{
 				DeductCash(Cars[activeIndex].price);
 				PlayerPrefs.SetInt (ActiveCar.name + "_unlocked", 1);

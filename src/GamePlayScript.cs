@@ -6,7 +6,7 @@ using Prime31;
 
 public class GamePlayScript : MonoBehaviour {    
 	public GameObject selectedCar{get; private set;}
-	private GameTimer gameTimer;
+	private GameTimer gameTimer { get { return GetComponent<GameTimer>(); } }
 	private GameObject prefab_timer;
 
 	private GameObject prefab_game_timer;
@@ -17,8 +17,8 @@ public class GamePlayScript : MonoBehaviour {
 	public static bool isCrashed;
 
 	public Camera MainCamera;
-	private SmoothFollow smoothFollowScript;
-	private Boat boat;
+	private SmoothFollowPlayer smoothFollowScript;
+	private CarController boat;
 	private ArrayList cars_array;
 	private int totalcash;
 	private int totalcoins;
@@ -306,6 +306,7 @@ public class GamePlayScript : MonoBehaviour {
 		{
 			Rotation rotate=GameObject.Find(PlayerPrefs.GetString("selected_car")).GetComponent<Rotation>() as Rotation;
 			rotate.ReAppearSteering(3);
+			GetComponent<GameController>().Try_InstantiateTimer(3);
 		}
 		if(Application.platform == RuntimePlatform.Android)
 		{
@@ -652,7 +653,7 @@ public class GamePlayScript : MonoBehaviour {
 			iTween.PunchPosition(Maincam.gameObject, iTween.Hash("amount", new Vector3(0,0,10), "time", 3f));
 			// Removing the follow script leaves the camera where the punch moves it, instead of
 			// chasing the boat.
-			Destroy(Maincam.gameObject.GetComponent<SmoothFollow>());
+			Destroy(Maincam.gameObject.GetComponent<SmoothFollowPlayer>());
 			StartCoroutine("wait");
 			selectedCar.GetComponent("CarController").SendMessage("stopAllSounds");
 				
@@ -865,12 +866,12 @@ public class GamePlayScript : MonoBehaviour {
 		
 	}
 	
-	Timer CreateTimer (int delay_)
+	GameTimer CreateTimer (int delay_)
 	{
 		
 		GameObject g = (GameObject)Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
 		
-		Timer t = (Timer)g.GetComponent("Timer");
+		GameTimer t = (GameTimer)g.GetComponent("GameTimer");
 		
 		t.SetTimeDuration(delay_);
 		

@@ -114,8 +114,13 @@ public class MainMenuSceneScript : MonoBehaviour
 		rateusDialog = new RateUsDialog ();
 		rateusDialog.RateUs_Button_Later_OnClick += RateUs_Button_Later_OnClick;
 		rateusDialog.RateUs_Button_Sure_OnClick += RateUs_Button_Sure_OnClick;
+		if(PlayerPrefs.GetInt("rateus") > 0)
+		{
+			rateusDialog.Show();
+			disableButtons = true;
+		}
 		
-		PlayerPrefs.SetInt("ads", 1);
+		PlayerPrefs.SetInt("Ads", 1);
 		PlayerPrefs.Save();	
 		PlayButton = GameObject.Find("PlayButton");
 		

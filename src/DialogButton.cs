@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class Button : MonoBehaviour {
+public class DialogButton : MonoBehaviour {
 
 	public Sprite texture1;
 
@@ -11,7 +11,9 @@ public class Button : MonoBehaviour {
 
 	private iTween.EaseType easeType;
 
-	public event Action TouchDown_Click_Event;
+	public event Action<GameObject> TouchDown_Click_Event;
+
+	public int Tagging;
 
 
 	void Start(){
@@ -52,7 +54,7 @@ public class Button : MonoBehaviour {
 					
 					if( TouchDown_Click_Event != null )
 						
-						TouchDown_Click_Event();
+						TouchDown_Click_Event(gameObject);
 
 				}
 			}

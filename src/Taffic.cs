@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// The traffic's horn, on the object named "Main Camera": traffic blocked by the player's car
+/// sounds it.
+/// </summary>
+public class Taffic : MonoBehaviour {
+
+	public void notcondition(bool clear)
+	{
+		if(!clear && !audio.isPlaying)
+			audio.Play();
+	}
+}
