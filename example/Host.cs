@@ -14,6 +14,7 @@ public class Host
 		Scenes.Register();
 		Application.LoadLevel(0);
 		Engine.Frame();
+		Engine.Frame();
 	}
 
 	public void Wait(float seconds)
@@ -25,13 +26,13 @@ public class Host
 	/// <summary>The object of that name, active or not.</summary>
 	public static GameObject Find(string name) { return Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Engine.Objects.FirstOrDefault(g => g.name == name); }
 
-	/// <summary>Where the player sees the object: through "hcamera" where the scene has it, else the main camera; or a GUI button of that text.</summary>
+	/// <summary>Where the player sees the object: through "hcamera" where the scene has it, else the main camera; or what OnGUI drew by that name.</summary>
 	static Vector2? ScreenPoint(string name)
 	{
 		GameObject target = Find(name);
 		if (target == null)
 		{
-			if (!GUI.Buttons.TryGetValue(name, out Rect r))
+			if (!GUI.Drawn.TryGetValue(name, out Rect r))
 				return null;
 			return new Vector2(r.x + r.width / 2, UnityEngine.Screen.height - r.y - r.height / 2);
 		}
@@ -109,7 +110,7 @@ public class Host
 	{
 		GameObject g = Find(name);
 		if (g == null)
-			return "No object named " + name;
+			return GUI.Drawn.TryGetValue(name, out Rect drawn) ? name + ": drawn at " + drawn : "No object named " + name;
 		string line = name + ": " + (g.activeInHierarchy ? "active" : "inactive") + ", position " + g.transform.position + ", rotation " + g.transform.eulerAngles;
 		if (g.GetComponent<TextMesh>())
 			line += ", text \"" + g.GetComponent<TextMesh>().text + "\"";

@@ -178,6 +178,7 @@ public static class Scenes
 			part.AddComponent<ColliderScript>();
 		}
 		Make("Body", 0, 0.8f, 0, car.transform).AddComponent<Renderer>().materials = new[] { new Material(), new Material() };
+		car.AddComponent<Rotation>().steeringWheel = steeringWheel;
 		CarController controller = car.AddComponent<CarController>();
 		controller.enginePower = 300;
 		controller.crashsound = Clip("crash");
@@ -191,7 +192,6 @@ public static class Scenes
 			controller.tyre[i] = Make("Tyre", 0, 0, 0, wheel.transform).transform;
 		}
 		controller.frdisks = new[] { controller.wheels[0], controller.wheels[1] };
-		car.AddComponent<Rotation>().steeringWheel = steeringWheel;
 		return car;
 	}
 

@@ -100,22 +100,22 @@ namespace UnityEngine
 		public static int depth;
 		public static bool enabled = true;
 
-		/// <summary>The buttons drawn in this frame's OnGUI, by their text, for the host to find.</summary>
-		public static readonly Dictionary<string, Rect> Buttons = new Dictionary<string, Rect>();
+		/// <summary>What this frame's OnGUI drew: textures by name, buttons by text, for the host to find.</summary>
+		public static readonly Dictionary<string, Rect> Drawn = new Dictionary<string, Rect>();
 
 		internal static void Reset()
 		{
-			Buttons.Clear();
+			Drawn.Clear();
 			enabled = true;
 		}
 
-		public static void DrawTexture(Rect position, Texture image) { }
+		public static void DrawTexture(Rect position, Texture image) { Drawn[image.name] = position; }
 		public static void Label(Rect position, string text) { }
 
 		/// <summary>True when the finger is lifted inside the rect (top-left origin) during this OnGUI.</summary>
 		public static bool Button(Rect position, string text)
 		{
-			Buttons[text] = position;
+			Drawn[text] = position;
 			Vector3 m = Input.mousePosition;
 			return enabled && Input.GetMouseButtonUp(0) && position.Contains(new Vector2(m.x, Screen.height - m.y));
 		}
