@@ -14,7 +14,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	protected readonly List<string> Log = new List<string>();
-	protected readonly Host Host;
+	protected Host Host;
 	readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
 
 	protected GameTest()
@@ -27,6 +27,9 @@ public abstract class GameTest : IDisposable
 		Rotation.stopsteer = false;
 		Host = new Host();
 	}
+
+	/// <summary>Closes the app and starts it again; saved prefs stay.</summary>
+	protected void Restart() { Host = new Host(); }
 
 	public void Dispose()
 	{
@@ -48,6 +51,10 @@ public abstract class GameTest : IDisposable
 	protected static string Text(string name) { return Find(name).GetComponent<TextMesh>().text; }
 
 	protected static WheelCollider Wheel(string name) { return Find(name).GetComponent<WheelCollider>(); }
+
+	protected static Vector3 Position(string name) { return Find(name).transform.position; }
+
+	protected static string Sprite(string name) { return Find(name).GetComponent<SpriteRenderer>().sprite.name; }
 
 	protected bool Logged(string line) { return Log.Contains(line); }
 
