@@ -17,6 +17,7 @@ public class LevelTests : GameTest
 		StartFreeLevel(1.2f);
 		Assert.True(Active("boat1") && !Active("boat2") && !Active("boat3"));
 		Assert.True(Active("Loading"));
+		Assert.True(Logged("Chartboost: showInterstitial"));
 		Assert.Equal(0.2f, Position("Label").x, 2);
 		Assert.False(Find("boat1").GetComponent<CarController>().isGameStart);
 		Host.Wait(1.3f);
