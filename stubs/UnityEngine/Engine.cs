@@ -31,7 +31,7 @@ namespace UnityEngine
 		static int pendingScene = -1;
 		static bool building;
 		static double fixedTime;
-		public static int frameCount { get; private set; }
+		static int frameCount;
 
 		/// <summary>Registers the builder of the next scene in build order.</summary>
 		public static void AddScene(string name, Action build) { scenes.Add((name, build)); }
@@ -223,9 +223,7 @@ namespace UnityEngine
 				args[0] = Convert.ChangeType(arg, m.GetParameters()[0].ParameterType);
 			try
 			{
-				object result = m.Invoke(c, args);
-				if (result is IEnumerator routine && m.ReturnType == typeof(IEnumerator) && c is MonoBehaviour mb)
-					StartRoutine(mb, routine);
+				m.Invoke(c, args);
 			}
 			catch (TargetInvocationException e)
 			{

@@ -73,14 +73,12 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Collider thisCollider, otherCollider;
-		public Vector3 point;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
 		public Transform transform;
-		public GameObject gameObject;
 		public ContactPoint[] contacts;
 	}
 
@@ -220,8 +218,8 @@ namespace UnityEngine
 		static Collision Hit(Collider self, Collider other)
 		{
 			Transform t = other.attachedRigidbody ? other.attachedRigidbody.transform : other.transform;
-			ContactPoint point = new ContactPoint { thisCollider = self, otherCollider = other, point = (self.transform.position + other.transform.position) / 2 };
-			return new Collision { collider = other, transform = t, gameObject = t.gameObject, contacts = new[] { point } };
+			ContactPoint point = new ContactPoint { thisCollider = self, otherCollider = other };
+			return new Collision { collider = other, transform = t, contacts = new[] { point } };
 		}
 
 		/// <summary>Messages go to the side's body object, or to the collider's own object where it has no body.</summary>

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		/// <summary>The prefs file: PLAYERPREFS_FILE, or game.prefs in the working folder.</summary>
-		public static string Path { get { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "game.prefs"; } }
+		static string Path { get { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "game.prefs"; } }
 
 		static Dictionary<string, string> values;
 
