@@ -66,8 +66,9 @@ public static class Scenes
 	{
 		MainCamera("Main Camera", 0);
 		new GameObject("Chartboost");
-		Make("Background", 0, 0, 10).AddComponent<SpriteRenderer>().sprite = Picture("background");
-		GameObject.Find("Background").AddComponent<MultiresolutionObject>();
+		GameObject background = Make("Background", 0, 0, 10);
+		background.AddComponent<SpriteRenderer>().sprite = Picture("background");
+		background.AddComponent<MultiresolutionObject>();
 		Make("Logo", 0, 4, 5).AddComponent<MultiResGameObject>();
 		Button("PlayButton", 0, -2);
 		Button("RateUsBtn", -6, -4);

@@ -89,7 +89,7 @@ public class GameController : MonoBehaviour {
 		if(GetComponent<GameTimer>() == null)
 		{
 			GameTimer timer = gameObject.AddComponent<GameTimer>();
-			timer.SetTimeDuration(QuestMode ? GetComponent<Levels>().LevelInformation[CurrentLevel].Time : gameplayScript.GameplayTimer);
+			timer.SetTimeDuration(QuestMode ? levelInfo.Time : gameplayScript.GameplayTimer);
 			timer.StartTime();
 		}
 	}
