@@ -105,6 +105,7 @@ public static class Scenes
 		modes.FreeMode = Button("FreeMode", -4, 0);
 		modes.QuestMode = Button("QuestMode", 4, 0);
 		modes.FreeMode.AddComponent<AudioSource>().clip = Clip("click");
+		modes.QuestMode.AddComponent<AudioSource>().clip = Clip("click");
 	}
 
 	static void CarSelection()

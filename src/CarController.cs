@@ -378,7 +378,7 @@ public class CarController : MonoBehaviour
             }
             
             // Colliders 0 and 1 are the front steering wheels and 2 and 3 the rear drive wheels.
-            // While braking the rear motor torque is zeroed so gas and brake never act together.
+            // While braking the motor torque is zeroed so gas and brake never act together.
             if (brake > 0) {
 				GetCollider (0).brakeTorque = brake;
                 GetCollider(1).brakeTorque = brake;
@@ -386,6 +386,8 @@ public class CarController : MonoBehaviour
                 GetCollider(3).brakeTorque = brake;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
 
 			} else {
 				GetCollider (0).brakeTorque = 0;
@@ -394,8 +396,7 @@ public class CarController : MonoBehaviour
                 GetCollider(3).brakeTorque = 0;
                 GetCollider(2).motorTorque = power;
                 GetCollider(3).motorTorque = power; 
-                // In four-wheel drive the front wheels also get motor torque; it is not cleared
-                // when braking.
+                // In four-wheel drive the front wheels also get motor torque.
                 if (isFourWheelDrive)
                 {
                     GetCollider(0).motorTorque = power;

@@ -6,6 +6,7 @@ public class Dailogesbutton : MonoBehaviour {
 	SpriteRenderer render;
 	public event System.Action Touch_down_click;
 	public bool isShow = true;
+	bool pressed;
 
 	void Start () {
 		render =	(SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
@@ -17,9 +18,10 @@ public class Dailogesbutton : MonoBehaviour {
 		Vector2 mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 		if (Input.GetMouseButtonDown(0)) {
 			// On press the button shows its pressed sprite only if the press lands on it. On
-			// release it always returns to normal but fires only if the release is also on the
-			// button.
-			if(createRect().Contains(mousePosition)){
+			// release it always returns to normal but fires only if the press and the release
+			// were both on the button.
+			pressed = createRect().Contains(mousePosition);
+			if(pressed){
 				render.sprite = texture2;
 				
 			}
@@ -28,11 +30,12 @@ public class Dailogesbutton : MonoBehaviour {
 		} else if (Input.GetMouseButtonUp(0)) {
 
 				render.sprite = texture1;
-				if(createRect().Contains(mousePosition)){
+				if(pressed && createRect().Contains(mousePosition)){
 					if(Touch_down_click !=null){
 						Touch_down_click();
 					}
 				}
+				pressed = false;
 		}
 
 	

@@ -15,6 +15,8 @@ public class DialogButton : MonoBehaviour {
 
 	public int Tagging;
 
+	private bool pressed;
+
 
 	void Start(){
 
@@ -36,7 +38,8 @@ public class DialogButton : MonoBehaviour {
 		
 			if( Input.GetMouseButtonDown( 0 ) ){
 
-				if( createRect().Contains( mousePos ) ){
+				pressed = createRect().Contains( mousePos );
+				if( pressed ){
 					
 					render.sprite = texture2;
 					
@@ -47,16 +50,18 @@ public class DialogButton : MonoBehaviour {
 			}
 			else if(Input.GetMouseButtonUp( 0 )){
 				
-				// Resets on any release, even off the button, while buttons are enabled.
+				// Resets on any release, even off the button, while buttons are enabled; fires only
+				// when the press was on the button too.
 				render.sprite = texture1;
 				
-				if( createRect().Contains( mousePos ) ){
+				if( pressed && createRect().Contains( mousePos ) ){
 					
 					if( TouchDown_Click_Event != null )
 						
 						TouchDown_Click_Event(gameObject);
 
 				}
+				pressed = false;
 			}
 		}
 

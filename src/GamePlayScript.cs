@@ -290,6 +290,8 @@ public class GamePlayScript : MonoBehaviour {
 		soundRing = getAudioSource(sound_ring, false, true, 1f);
 		gamePlay = getAudioSource(gp_ring, true, true, 1f);
 		gamePlay.loop = true;
+		// The ring clip is loaded only inside the first getAudioSource call, after it was handed on.
+		soundRing.clip = sound_ring;
 
 		soundRing.Play();
 
@@ -925,7 +927,7 @@ public class GamePlayScript : MonoBehaviour {
 		texture_Bike = (Texture2D)Resources.Load("Help/bus2", typeof(Texture2D));
 			showHintDialog = true;
 			
-		}else if(carid < 3 && level>9)
+		}else if(carid < 3 && level>9 && level<=16)
 		{
 		texture_Bike = (Texture2D)Resources.Load("Help/bus3", typeof(Texture2D));
 			showHintDialog = true;

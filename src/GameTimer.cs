@@ -6,7 +6,7 @@ using P31.RestKit;
 /// </summary>
 public class GameTimer : MonoBehaviour
 {
-	public GameTimer()
+	void Awake()
 	{		
 		#region Textures Loading
 		this.texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
@@ -120,19 +120,19 @@ public class GameTimer : MonoBehaviour
 	
 	/// <summary>
 	/// Adding to start shortens elapsed time; if start would pass the current time, the whole timer
-	/// resets instead.
+	/// starts again instead.
 	/// </summary>
 	public void Increment(float t) {		
 		start += t;
 		if (start > Time.timeSinceLevelLoad)
-			reset();
+			StartTime();
 	}
 	
 	
 	public void Decrement(float t) {		
 		start -= t;
 		if (start < 0.0)
-			reset();
+			StartTime();
 	}
 	
 	public int GetElapsedTime()

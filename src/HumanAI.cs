@@ -124,8 +124,8 @@ public class HumanAI : MonoBehaviour {
 	}
 	void OnCollisionEnter(Collision other)
 	{	
-		// Compares the root's tag so any child collider of a car counts.
-		if(other.transform.root.gameObject.tag == ("Cars")){
+		// Compares the root's tag so any child collider of a car counts; a dead pedestrian counts once.
+		if(!Isdead && other.transform.root.gameObject.tag == ("Cars")){
 			PlayDieAnim();
 			Screem();		
 			gameController.AddKill(transform);

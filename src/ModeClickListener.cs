@@ -28,7 +28,7 @@ public class ModeClickListener : MonoBehaviour {
 	}
 	private void QuestModeUpClickListener(GameObject sender)
 	{
-		FreeMode.audio.Play();
+		QuestMode.audio.Play();
 		// Quest mode goes to level selection instead of car selection.
 		GameController.QuestMode = true;
 		Application.LoadLevel("LevelSelection_crazyDriver");

@@ -25,6 +25,8 @@ public class QuestTests : GameTest
 		Assert.NotNull(Find("GamePlay").GetComponent<GameTimer>());
 		Run("hold Gas\nwait 3");
 		Assert.Equal("1/2", Text("KillsText"));
+		Find("Pedestrian1").SendMessage("OnCollisionEnter", new Collision { transform = Find("boat1").transform });
+		Assert.Equal("1/2", Text("KillsText"));
 		Assert.False(Active("Pedestrian1Arrow"));
 		Assert.True(Active("Pedestrian2Arrow"));
 		Assert.False(Active("SuccessScreen"));

@@ -7,10 +7,10 @@ public class RulesTests : GameTest
 	public void ButtonTakesTapsInsideItsSpriteAroundItsScreenPoint()
 	{
 		Input.Press(new Vector2(451, 160));
-		Run("release");
+		Run("wait 0.04\nrelease");
 		Assert.Equal(0, Application.loadedLevel);
 		Input.Press(new Vector2(449, 184));
-		Run("release");
+		Run("wait 0.04\nrelease");
 		Assert.Equal(1, Application.loadedLevel);
 	}
 

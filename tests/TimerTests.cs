@@ -8,8 +8,8 @@ public class TimerTests : GameTest
 	{
 		Host.Wait(10);
 		GameObject holder = new GameObject("Timer");
-		holder.SetActive(false);
 		GameTimer timer = holder.AddComponent<GameTimer>();
+		holder.SetActive(false);
 		timer.SetTimeDuration(duration);
 		timer.StartTime();
 		return timer;
@@ -22,10 +22,15 @@ public class TimerTests : GameTest
 		float start = GUI.Drawn["timebar"].width;
 		Host.Wait(3);
 		Assert.Equal(start - 10, GUI.Drawn["timebar"].width, 0);
+		GameTimer timer = Find("GamePlay").GetComponent<GameTimer>();
+		timer.Increment(100);
+		Host.Wait(0.2f);
+		start = GUI.Drawn["timebar"].width;
+		Host.Wait(3);
+		Assert.Equal(start - 10, GUI.Drawn["timebar"].width, 0);
 		Run("tap PauseButton\nwait 2");
 		float paused = GUI.Drawn["timebar"].width;
 		Assert.Equal(start - 10, paused, 0);
-		GameTimer timer = Find("GamePlay").GetComponent<GameTimer>();
 		timer.Increment(3);
 		Host.Wait(0.1f);
 		Assert.Equal(paused + 10, GUI.Drawn["timebar"].width, 1);

@@ -82,7 +82,10 @@ namespace UnityEngine
 		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
 		public Component AddComponent(Type type)
 		{
-			Component c = (Component)Activator.CreateInstance(type);
+			Resources.constructing = true;
+			Component c;
+			try { c = (Component)Activator.CreateInstance(type); }
+			finally { Resources.constructing = false; }
 			c.gameObject = this;
 			components.Add(c);
 			Engine.Added(c);

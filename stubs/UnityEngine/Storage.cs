@@ -63,9 +63,14 @@ namespace UnityEngine
 
 	public static class Resources
 	{
+		/// <summary>Set while a component's constructor runs, where the engine refuses loading.</summary>
+		internal static bool constructing;
+
 		/// <summary>Finds the file under the output's Resources folder; absent gives null.</summary>
 		public static Object Load(string path, Type systemTypeInstance = null)
 		{
+			if (constructing)
+				throw new InvalidOperationException("Resources.Load is not allowed in a component's constructor: " + path);
 			string folder = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", System.IO.Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(folder) ? Directory.GetFiles(folder, System.IO.Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			if (file == null)
