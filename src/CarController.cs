@@ -238,6 +238,11 @@ public class CarController : MonoBehaviour
 
                         }
                     }
+                    // Letting the button go anywhere, even off the pedals, releases both of them.
+                    if (Input.GetMouseButtonUp(0)) {
+                        apply_brakes = false;
+                        apply_gas = false;
+                    }
                 if (touchDown == true)
                 {
                     // Pitch climbs 0.01 a frame while gas is held, up to about 1.41, and falls
