@@ -96,7 +96,7 @@ namespace UnityEngine
 
 		internal static void Reset() { touching.Clear(); }
 
-		static IEnumerable<BoxCollider> Boxes()
+		static List<BoxCollider> Boxes()
 		{
 			return Engine.all.OfType<BoxCollider>().Where(b => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy).ToList();
 		}
@@ -175,7 +175,7 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody body in Engine.all.OfType<Rigidbody>().Where(r => !r.destroyed && r.gameObject.activeInHierarchy).ToList())
 				body.Drive(dt);
-			List<BoxCollider> boxes = Boxes().ToList();
+			List<BoxCollider> boxes = Boxes();
 			var bounds = boxes.Select(Bounds).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < boxes.Count; i++)
