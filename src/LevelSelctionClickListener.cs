@@ -13,21 +13,20 @@ public class LevelSelctionClickListener : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		lockeddialog.SetActive(false);
-		int halatreto = PlayerPrefs.GetInt("cad");
-	    int to = PlayerPrefs.GetInt("LevelsUnlocked", 0);
+	    int unlockedLevels = PlayerPrefs.GetInt("LevelsUnlocked", 0);
         LevelsObj = this.transform.GetComponent<Levels>();        
 		OK.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(okUpClickEvent);
 		back.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(backUpClickEvent);
-		GameObject Levels = GameObject.Find("Levels");
-		for(int i=0; i<Levels.transform.childCount; i++){
-			Levels.transform.GetChild(i).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(levelUpClickEvent);
+		GameObject levelButtons = GameObject.Find("Levels");
+		for(int i=0; i<levelButtons.transform.childCount; i++){
+			levelButtons.transform.GetChild(i).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(levelUpClickEvent);
 		}
 		// Child index lvl shows sprite number lvl+1, so with 3 unlocked, children 1 to 3 get
 		// sprites "2o" to "4o"; child 0 is never swapped.
-		for (int lvl = 1; lvl<=to; lvl++){
+		for (int lvl = 1; lvl<=unlockedLevels; lvl++){
 			// Sprite name is the displayed level number followed by "o".
 			string lvlName  = (lvl+1) + "o";
-       	 	Levels.transform.GetChild(lvl).GetComponent<SpriteRenderer>().sprite = Resources.Load("CrazyDriver-Complete/Level selection/Level Numbers/" + lvlName, typeof(Sprite)) as Sprite ; 
+       	 	levelButtons.transform.GetChild(lvl).GetComponent<SpriteRenderer>().sprite = Resources.Load("CrazyDriver-Complete/Level selection/Level Numbers/" + lvlName, typeof(Sprite)) as Sprite ; 
 		}
 		mainmenusound = GameObject.Find("MainMenuSound");
 		btnClick = GameObject.Find("btnClickSound");
@@ -43,13 +42,13 @@ public class LevelSelctionClickListener : MonoBehaviour {
 	void levelUpClickEvent(GameObject Sender)
   {
 	  
-	 int to = PlayerPrefs.GetInt("LevelsUnlocked", 0);
+	 int unlockedLevels = PlayerPrefs.GetInt("LevelsUnlocked", 0);
 	 print("LevelsUnlocked :: lvlSel  " + PlayerPrefs.GetInt("LevelsUnlocked", 0));
-     int tagmam = Sender.GetComponent<DialogButton>().Tagging;	
+     int level = Sender.GetComponent<DialogButton>().Tagging;	
 		// A button's Tagging value is playable only when it is no greater than LevelsUnlocked, so
 		// tag 0 is always open.
-		if(tagmam <= to){
-			GameController.SetCurrentLevel(tagmam);
+		if(level <= unlockedLevels){
+			GameController.SetCurrentLevel(level);
 			print("current level :: lvlSelClckLstnr  " + GameController.CurrentLevel);
 			AdMob.showInterstitial();
 			print("level load called");
