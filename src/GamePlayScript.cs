@@ -88,7 +88,7 @@ public class GamePlayScript : MonoBehaviour {
 	AudioSource gamePlay;
 	
 	public static int life=5;
-	int formula;
+	int score;
 	
 	int[] Level_BestTime;
 	int[] Level_WorstTime;
@@ -146,16 +146,16 @@ public class GamePlayScript : MonoBehaviour {
 	
 	AudioSource getAudioSource(AudioClip clip, bool loop, bool playAwake, float vol)
 	{
-		AudioSource c = (AudioSource)gameObject.AddComponent("AudioSource");
+		AudioSource source = (AudioSource)gameObject.AddComponent("AudioSource");
 		
 		sound_ring = (AudioClip)Resources.Load("Sounds/ring", typeof(AudioClip));
 		gp_ring = (AudioClip)Resources.Load("Sounds/GP", typeof(AudioClip));
 		
-		c.clip = clip;
-		c.loop = loop;
-		c.playOnAwake = playAwake;
-		c.volume = vol;
-		return c;
+		source.clip = clip;
+		source.loop = loop;
+		source.playOnAwake = playAwake;
+		source.volume = vol;
+		return source;
 	}
 	
 	public void AssignTargetToCamera(Transform t)
@@ -211,7 +211,7 @@ public class GamePlayScript : MonoBehaviour {
 		Level_WorstTime = new int[] {30,30,30,120,60,30,50,50,55,35,50,50,60,120,120,120,60,60,120,120};
 		CoinDelay_Array = new int[] {10,10,10,10,10,17,20,17,18,15,23,21,20,21,30,35,18,20,27,27};
 	
-		string name = PlayerPrefs.GetString("selected_car");
+		string carName = PlayerPrefs.GetString("selected_car");
 		
 		Screen.orientation = ScreenOrientation.LandscapeLeft; 
 			
@@ -231,9 +231,9 @@ public class GamePlayScript : MonoBehaviour {
 		// All boats except the selected one are disabled
 		foreach(GameObject car in cars)
 		{
-			if(car.name == name)
+			if(car.name == carName)
 			{
-				selectedCar = GameObject.Find(name);
+				selectedCar = GameObject.Find(carName);
 			}else{
 				car.SetActive(false);
 			}
@@ -306,7 +306,7 @@ public class GamePlayScript : MonoBehaviour {
 		StartCoroutine(Deactivate_Loading(2));
 		if(GameController.QuestMode==false)
 		{
-			Rotation rotate=GameObject.Find(PlayerPrefs.GetString("selected_car")).GetComponent<Rotation>() as Rotation;
+			Rotation rotate=GameObject.Find(PlayerPrefs.GetString("selected_car")).GetComponent<Rotation>();
 			rotate.ReAppearSteering(3);
 			GetComponent<GameController>().Try_InstantiateTimer(3);
 		}
@@ -352,7 +352,7 @@ public class GamePlayScript : MonoBehaviour {
 
 	void DisappearSteering()
 	{
-		Rotation rotate=GameObject.Find(PlayerPrefs.GetString("selected_car")).GetComponent<Rotation>() as Rotation;
+		Rotation rotate=GameObject.Find(PlayerPrefs.GetString("selected_car")).GetComponent<Rotation>();
 		rotate.DisappearSteering();
 	}
 	public void TerminateLevel(int type)
@@ -617,29 +617,29 @@ public class GamePlayScript : MonoBehaviour {
 		Handheld.Vibrate();
 
 			// Base score grows 100 per level. Scene 5 gives (5-3)*100 = 200.
-			int tempSum = (Application.loadedLevel-3)*100;
+			int baseScore = (Application.loadedLevel-3)*100;
 			// Time bonus for scoring. For scene 5, index 1 has a worst time of 30; a 12 s run
 			// gives (30-12)/60*100 = 30. A run slower than the worst time makes this negative.
-			float tempTimeSum = (Level_WorstTime[(Application.loadedLevel-4)] - time) / 60f * 100;
+			float timeBonus = (Level_WorstTime[(Application.loadedLevel-4)] - time) / 60f * 100;
 			
 			int carVal = PlayerPrefs.GetInt("carscore");
-			int[] hcarChart = new int[] {25,50,100,100,100,100};
+			int[] lifeBonus = new int[] {25,50,100,100,100,100};
 
 			// The first five levels (scenes 4 to 8) add no life bonus. Later levels add an amount
-			// from hcarChart picked by the lives left.
+			// from lifeBonus picked by the lives left.
 			if(Application.loadedLevel-4<5)
 			{
-			formula=(tempSum + (int)tempTimeSum)+carVal;
+			score=(baseScore + (int)timeBonus)+carVal;
 			}
 			else
 			{
-			// life must be 1..6 to index hcarChart. When it is zero, the smallest bonus is used so
+			// life must be 1..6 to index lifeBonus. When it is zero, the smallest bonus is used so
 			// the index never goes to -1.
 			if(life>0)
-				formula = (tempSum + (int)tempTimeSum)+hcarChart[life-1]+carVal;
+				score = (baseScore + (int)timeBonus)+lifeBonus[life-1]+carVal;
 			else
 				
-				formula=(tempSum + (int)tempTimeSum)+hcarChart[0]+carVal;
+				score=(baseScore + (int)timeBonus)+lifeBonus[0]+carVal;
 			}
 			
 			bool showInter = false;
@@ -695,7 +695,7 @@ public class GamePlayScript : MonoBehaviour {
 							
 			// The payout is ten times the score. With 200 + 30 + carscore 0, the player gets 2300
 			// cash.
-			PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash")+(formula*10));
+			PlayerPrefs.SetInt("cash", PlayerPrefs.GetInt("cash")+(score*10));
 
 			// Unlocks the next level only if this is the furthest level reached, so replaying an
 			// earlier level never lowers "levels".
@@ -704,7 +704,7 @@ public class GamePlayScript : MonoBehaviour {
 		
 			// Stores the payout just earned for this level. The crash and time-up branches store 0
 			// under the same key, so the result dialog shows 0 for them.
-			PlayerPrefs.SetInt("cash_level"+(Application.loadedLevel-4), (formula*10));
+			PlayerPrefs.SetInt("cash_level"+(Application.loadedLevel-4), (score*10));
 
 			PlayerPrefs.Save();
 			isGameOver = true;
@@ -713,8 +713,8 @@ public class GamePlayScript : MonoBehaviour {
 		    // Star thresholds are four times the table times. For index 0 (best 15, worst 30): up
 		    // to 60 s earns three stars, up to 60+(120-60)/2 = 90 s earns two, and anything slower
 		    // earns one.
-		    int lback1 = 4 * Level_BestTime[level-4];
-		    int lback2 = 4 * Level_WorstTime[level-4];
+		    int bestTimeLimit = 4 * Level_BestTime[level-4];
+		    int worstTimeLimit = 4 * Level_WorstTime[level-4];
 			
 			// -1 marks a level with no recorded time, so the first completion always stores its
 			// time.
@@ -731,7 +731,7 @@ public class GamePlayScript : MonoBehaviour {
 				PlayerPrefs.Save();
 			}
 			
-			if(time <= lback1)
+			if(time <= bestTimeLimit)
 			{
 			
 				Cashshow.SetActive(true);
@@ -753,7 +753,7 @@ public class GamePlayScript : MonoBehaviour {
 					PlayerPrefs.SetInt("level_star"+(Application.loadedLevel-4), 3);
 				
 			}
-			else if(time <= lback1 + ((lback2-lback1)/2))
+			else if(time <= bestTimeLimit + ((worstTimeLimit-bestTimeLimit)/2))
 			{
 				Cashshow.SetActive(true);
 				Cashshow.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("cash_level"+(Application.loadedLevel-4)).ToString();
@@ -770,7 +770,7 @@ public class GamePlayScript : MonoBehaviour {
 				if(PlayerPrefs.GetInt("level_star"+(Application.loadedLevel-4), 0) < 2)
 					PlayerPrefs.SetInt("level_star"+(Application.loadedLevel-4), 2);
 			}
-			else if(time > lback1 + ((lback2-lback1)/2))
+			else if(time > bestTimeLimit + ((worstTimeLimit-bestTimeLimit)/2))
 			{
 				Cashshow.SetActive(true);
 				Cashshow.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("cash_level"+(Application.loadedLevel-4)).ToString();
@@ -868,14 +868,14 @@ public class GamePlayScript : MonoBehaviour {
 		
 	}
 	
-	GameTimer CreateTimer (int delay_)
+	GameTimer CreateTimer (int duration)
 	{
 		
 		GameObject g = (GameObject)Instantiate(prefab_timer, Vector3.zero, Quaternion.identity);
 		
 		GameTimer t = (GameTimer)g.GetComponent("GameTimer");
 		
-		t.SetTimeDuration(delay_);
+		t.SetTimeDuration(duration);
 		
 		return t;
 	}
@@ -913,7 +913,7 @@ public class GamePlayScript : MonoBehaviour {
 		skin_font_hint = (GUISkin)Resources.Load("GUISkins/Hint/Skin_Font", typeof(GUISkin));
 		skin_font_hint.label.fontSize = (int)Utils.getX(20f);
 		
-		int level = Application.loadedLevel-4;
+		int levelIndex = Application.loadedLevel-4;
 		// The boat id is the last character of the boat's name. A name not ending in a digit makes
 		// int.Parse throw.
 		int carid = int.Parse(selectedCar.name[selectedCar.name.Length -1] + "");
@@ -922,17 +922,17 @@ public class GamePlayScript : MonoBehaviour {
 		
 		// Offers a hint for a stronger boat when the current one is below the tier suggested for
 		// this level range.
-		if(carid < 2 && level>4 && level<=9)
+		if(carid < 2 && levelIndex>4 && levelIndex<=9)
 		{
 		texture_Bike = (Texture2D)Resources.Load("Help/bus2", typeof(Texture2D));
 			showHintDialog = true;
 			
-		}else if(carid < 3 && level>9 && level<=16)
+		}else if(carid < 3 && levelIndex>9 && levelIndex<=16)
 		{
 		texture_Bike = (Texture2D)Resources.Load("Help/bus3", typeof(Texture2D));
 			showHintDialog = true;
 		}
-		else if(carid < 4 && level>16)
+		else if(carid < 4 && levelIndex>16)
 		{
 		texture_Bike = (Texture2D)Resources.Load("Help/bus4", typeof(Texture2D));
 			showHintDialog = true;
@@ -957,9 +957,9 @@ public class GamePlayScript : MonoBehaviour {
 			PauseGame();
 			
 
-			float labelPox=0.2f;
-			label.transform.localPosition = new Vector3(labelPox, label.transform.localPosition.y, label.transform.localPosition.z); 		
-			iTween.MoveTo(label, iTween.Hash("x", Utils.getX(labelPox), "easetype", "easeInOutBack", "loopType", "none", "oncomplete", "f1", "oncompletetarget", gameObject));
+			float labelPosX=0.2f;
+			label.transform.localPosition = new Vector3(labelPosX, label.transform.localPosition.y, label.transform.localPosition.z); 		
+			iTween.MoveTo(label, iTween.Hash("x", Utils.getX(labelPosX), "easetype", "easeInOutBack", "loopType", "none", "oncomplete", "f1", "oncompletetarget", gameObject));
 		}
 	}
 	
