@@ -86,23 +86,23 @@ public class CarController : MonoBehaviour
         breakpad.transform.localScale = new Vector3(7.5f, 7.5f, 7);
         gas.transform.localScale = new Vector3(4.0f, 4.0f, 4.0f);
 
-        Vector3 gasPosition = Camera.main.WorldToScreenPoint(gas.transform.position);
+        Vector3 screenPosition = Camera.main.WorldToScreenPoint(gas.transform.position);
         // Each control is pinned a fixed distance from the right screen edge, keeping its depth
         // and height, so the layout follows the screen width. Gas sits 70 units in, gear 80 and
         // brake 180, all scaled through Utils.getX.
-        gasPosition.x = Screen.width - Utils.getX(70);
-        Vector3 TransformedPosition = Camera.main.ScreenToWorldPoint(gasPosition);
-        gas.transform.position = TransformedPosition;
+        screenPosition.x = Screen.width - Utils.getX(70);
+        Vector3 worldPosition = Camera.main.ScreenToWorldPoint(screenPosition);
+        gas.transform.position = worldPosition;
 
-        gasPosition = Camera.main.WorldToScreenPoint(breakpad.transform.position);
-        gasPosition.x = Screen.width - Utils.getX(180);
-        TransformedPosition = Camera.main.ScreenToWorldPoint(gasPosition);
-        breakpad.transform.position = TransformedPosition;
+        screenPosition = Camera.main.WorldToScreenPoint(breakpad.transform.position);
+        screenPosition.x = Screen.width - Utils.getX(180);
+        worldPosition = Camera.main.ScreenToWorldPoint(screenPosition);
+        breakpad.transform.position = worldPosition;
 
-        gasPosition = Camera.main.WorldToScreenPoint(GameObject.Find("gear").transform.position);
-        gasPosition.x = Screen.width - Utils.getX(80);
-        TransformedPosition = Camera.main.ScreenToWorldPoint(gasPosition);
-        GameObject.Find("gear").transform.position = TransformedPosition;
+        screenPosition = Camera.main.WorldToScreenPoint(GameObject.Find("gear").transform.position);
+        screenPosition.x = Screen.width - Utils.getX(80);
+        worldPosition = Camera.main.ScreenToWorldPoint(screenPosition);
+        GameObject.Find("gear").transform.position = worldPosition;
        
         // If no camera is named "hcamera", hcamera stays null and every raycast in Update fails.
         for(int i = 0; i < Camera.allCameras.Length; i++)
@@ -152,9 +152,9 @@ public class CarController : MonoBehaviour
     /// <summary>
     /// Update does nothing until this is called with true.
     /// </summary>
-    public void isGameStarted(bool temp){
+    public void isGameStarted(bool started){
 
-        isGameStart = temp;
+        isGameStart = started;
     }
     void Update() {
 
@@ -264,7 +264,6 @@ public class CarController : MonoBehaviour
             {
                 // The first pass handles presses and releases for every finger, so gas and brake
                 // can be held by separate touches.
-                bool checkTouch = false;
                 for (int j = 0; j < len && !isGameOver; j++ ) {
                     th = Input.GetTouch(j);
                     ray = hcamera.ScreenPointToRay(th.position);
