@@ -3,9 +3,10 @@ using UnityEngine;
 public class CollisionDetection : MonoBehaviour
 {
     /// <summary>
-    /// tag carries its value over from the last OnCollisionStay when a collision has no contacts.
+    /// touchesCollider carries its value over from the last OnCollisionStay when a collision has
+    /// no contacts.
     /// </summary>
-    private bool isCollided = false, isCollideEnter = false,tag;
+    private bool isCollided = false, isCollideEnter = false,touchesCollider;
   
 
 	private void Start () {
@@ -24,9 +25,6 @@ public class CollisionDetection : MonoBehaviour
             Debug.Log(contactPoint.thisCollider.name + "     " + contactPoint.thisCollider.tag + "     " + contactPoint.otherCollider.name + "    " + contactPoint.otherCollider.tag);
             if (contactPoint.thisCollider.tag == "Collider")
             {
-                GameObject obj = GameObject.FindGameObjectWithTag("GamePlay");
-               
-         
                 isCollideEnter = true;
                 break;
             }
@@ -41,8 +39,8 @@ public class CollisionDetection : MonoBehaviour
 
     private void OnCollisionStay(Collision collision)
    {
-       // The loop stops at the first contact on a "Collider" part; tag is true only when one is
-       // found.
+       // The loop stops at the first contact on a "Collider" part; touchesCollider is true only
+       // when one is found.
        for (int i=0 ; i<collision.contacts.Length && GamePlayScript.isGameOver==false ; i++)
        {
 
@@ -50,20 +48,19 @@ public class CollisionDetection : MonoBehaviour
           
             if (contactPoint.thisCollider.tag == "Collider")
            {
-               tag = true;
+               touchesCollider = true;
                break;
            }
-           tag = false;
+           touchesCollider = false;
            
        }
        // isCollided is set once per stretch of contact and cleared when a frame has no "Collider"
        // contact, so the first branch runs once per touch.
-       if(tag  && isCollided==false)
+       if(touchesCollider  && isCollided==false)
        {
-        GameObject obj = GameObject.FindGameObjectWithTag ("GamePlay");
 		isCollided = true;
         }
-        else if(!tag)
+        else if(!touchesCollider)
        {
             isCollided = false;
        }
