@@ -3,27 +3,27 @@ using UnityEngine;
 public class Movement : MonoBehaviour
 {
 	RaycastHit raycast;
-	GameObject obj;
+	GameObject mainCamera;
 	Taffic taffic;
-	bool control;
+	bool pathClear;
 	void Start ()
 	{
-		obj=GameObject.Find ("Main Camera");
+		mainCamera=GameObject.Find ("Main Camera");
 	}
 	void Update ()
 	{
-		taffic=obj.GetComponent<Taffic> () ;
+		taffic=mainCamera.GetComponent<Taffic> () ;
 		Vector3 direction = transform.TransformDirection (Vector3.forward);
-		control=true;
+		pathClear=true;
 		// Three rays, 8 units long, from points 0.4 apart along world Z; any hit keeps the car
 		// still this frame.
 		if(Physics.Raycast(transform.position + new Vector3(0,0,0.4f),direction,out raycast,(8.0f) ) )
 		{
-			control=false;
+			pathClear=false;
 			if(raycast.collider.tag=="Collider")
 			{
 				Debug.DrawLine (transform.position +new Vector3(0,0,0.4f), raycast.point, Color.red);
-				taffic.notcondition (false);
+				taffic.ReportClear (false);
 				
 			}
 			if(raycast.collider.tag=="destroy")
@@ -33,11 +33,11 @@ public class Movement : MonoBehaviour
 		}
 		if(Physics.Raycast(transform.position + new Vector3(0,0,0f),direction,out raycast,(8.0f) ) )
 		{
-			control=false;
+			pathClear=false;
 			if(raycast.collider.tag=="Collider")
 			{
 				Debug.DrawLine (transform.position +new Vector3(0,0,0f), raycast.point, Color.red);
-				taffic.notcondition (false);
+				taffic.ReportClear (false);
 				
 			}
 			if(raycast.collider.tag=="destroy")
@@ -47,11 +47,11 @@ public class Movement : MonoBehaviour
 		}    
 		if(Physics.Raycast(transform.position + new Vector3(0,0,-0.4f),direction,out raycast,(8.0f) ) )
 		{
-			control=false;
+			pathClear=false;
 			if(raycast.collider.tag=="Collider")
 			{
 				Debug.DrawLine (transform.position + new Vector3(0,0,-0.4f), raycast.point, Color.red);
-				taffic.notcondition (false);
+				taffic.ReportClear (false);
 				
 			}
 			if(raycast.collider.tag=="destroy")
@@ -60,11 +60,11 @@ public class Movement : MonoBehaviour
 			}
 		}
 		else
-		if(control==true)
+		if(pathClear==true)
 		{
 			// All three rays missed here; the car moves 0.1 units per frame, so its speed follows
 			// frame rate.
-			taffic.notcondition (true);
+			taffic.ReportClear (true);
 			transform.Translate(0,0,0.1f);
 		}
 		

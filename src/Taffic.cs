@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Taffic : MonoBehaviour {
 
-	public void notcondition(bool clear)
+	public void ReportClear(bool clear)
 	{
 		if(!clear && !audio.isPlaying)
 			audio.Play();
