@@ -11,7 +11,7 @@ public class GameTimer : MonoBehaviour
 		#region Textures Loading
 		this.texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
 		this.texture_gameplay_timebar  = (Texture2D)Resources.Load("GamePlay/timebar", typeof(Texture2D));
-		this.texture_gameplay_timerbar_back= (Texture2D)Resources.Load("GamePlay/timebar_back", typeof(Texture2D));;
+		this.texture_gameplay_timerbar_back= (Texture2D)Resources.Load("GamePlay/timebar_back", typeof(Texture2D));
 		#endregion
 		// Height is scaled with getX rather than getY, so the bar keeps the texture's aspect from
 		// horizontal scaling.
@@ -35,7 +35,7 @@ public class GameTimer : MonoBehaviour
 			
 		GUI.depth = 2;	
 		DrawBackground(513f, 17f, texture_gameplay_timerbar_back	, -5f, -5f);
-		DrawTimeBarBackground(528f, 20f, texture_gameplay_timebar			, -5f, -5f);
+		DrawTimeBar(528f, 20f, texture_gameplay_timebar			, -5f, -5f);
 		DrawBackground(460f, 00f, texture_gameplay_timebar_clock	, -10f, -10f);
 	
 		// The isGameOver check makes the game-over message fire once, even though Toggle keeps
@@ -52,14 +52,14 @@ public class GameTimer : MonoBehaviour
 		offsetY = (texture_.height * (offsetY/100f));
 		GUI.DrawTexture(new Rect(Utils.getX(x), Utils.getY(y), Utils.getX(texture_.width), Utils.getY(texture_.height + offsetY)), texture_);
 	}	
-	void DrawTimeBarBackground(float x, float y, Texture2D texture_, float  offsetX, float offsetY)
+	void DrawTimeBar(float x, float y, Texture2D texture_, float  offsetX, float offsetY)
 	{
 		offsetX = Utils.getX(texture_.width) * (offsetX / 100f);
 		offsetY = (Utils.getY(texture_.height) * (offsetY / 100f));
 		if(!isPaused && !GamePlayScript.isGameOver && isStarted) {
-			// offsetx is pixels per second, so width drops linearly from full to zero after
-			// timeDelay seconds, with paused time excluded.
-			timebar_rect.width =Utils.getX(this.texture_gameplay_timebar.width) - (Utils.getX(this.offsetx)* (float)(Time.timeSinceLevelLoad-start - paused_seconds));			
+			// The width drops linearly by pixelsPerSecond, from full to zero after duration
+			// seconds, with paused time excluded.
+			timebar_rect.width =Utils.getX(this.texture_gameplay_timebar.width) - (Utils.getX(this.pixelsPerSecond)* (float)(Time.timeSinceLevelLoad-start - paused_seconds));			
 		}
 		GUI.DrawTexture(timebar_rect, texture_);
 	}
@@ -104,16 +104,16 @@ public class GameTimer : MonoBehaviour
 
 	bool isStarted;
 	public bool isPaused;
-	float timeDelay;
-	float offsetx;
+	float duration;
+	float pixelsPerSecond;
 	public Texture2D texture_gameplay_timebar_clock, texture_gameplay_timebar, texture_gameplay_timerbar_back;
 	Rect timebar_rect;
 	
 	public void SetTimeDuration(float t) {
-		this.timeDelay = t;
-		// Must be called before the bar shrinks: offsetx stays zero until then, and t of zero
-		// gives an infinite rate.
-		offsetx = this.texture_gameplay_timebar.width / this.timeDelay;
+		this.duration = t;
+		// Must be called before the bar shrinks: pixelsPerSecond stays zero until then, and t of
+		// zero gives an infinite rate.
+		pixelsPerSecond = this.texture_gameplay_timebar.width / this.duration;
 	}
 	
 	
@@ -148,9 +148,9 @@ public class GameTimer : MonoBehaviour
 	{
 		if(!isPaused){
 			seconds = Time.timeSinceLevelLoad-start - paused_seconds;
-			// startTime moves to the trigger point, so with timeDelay 7 it fires again at 14, 21
+			// startTime moves to the trigger point, so with duration 7 it fires again at 14, 21
 			// and so on if not stopped.
-			if((seconds - startTime) >= timeDelay)
+			if((seconds - startTime) >= duration)
 			{	
 				startTime = seconds;		
 				return true;
