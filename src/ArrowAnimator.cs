@@ -8,7 +8,7 @@ public class ArrowAnimator : MonoBehaviour {
 	public float PositioningTime = 23f;
 	public float RotationalFactor = 4f;
 	private float  LowerPositionY;
-	private float  UperPositionY;
+	private float  UpperPositionY;
 	private bool moveDown = true;
 
 	//Use this for initialization
@@ -16,7 +16,7 @@ public class ArrowAnimator : MonoBehaviour {
 		OriginalPosition = transform.localPosition;
 		// Bounds are fixed from the starting height, e.g. y 1 with deltaY 0.3 gives 0.7 and 1.3.
 		LowerPositionY = OriginalPosition.y - deltaY;
-		UperPositionY = OriginalPosition.y + deltaY;
+		UpperPositionY = OriginalPosition.y + deltaY;
 		}
 
 	
@@ -47,7 +47,7 @@ public class ArrowAnimator : MonoBehaviour {
 			}
 			else if(!moveDown){
 
-				transform.localPosition = new Vector3(transform.localPosition.x, UperPositionY, transform.localPosition.z);
+				transform.localPosition = new Vector3(transform.localPosition.x, UpperPositionY, transform.localPosition.z);
 				moveDown= true;
 			}
 				}

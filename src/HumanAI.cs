@@ -127,7 +127,7 @@ public class HumanAI : MonoBehaviour {
 		// Compares the root's tag so any child collider of a car counts; a dead pedestrian counts once.
 		if(!Isdead && other.transform.root.gameObject.tag == ("Cars")){
 			PlayDieAnim();
-			Screem();		
+			Scream();		
 			gameController.AddKill(transform);
 		}
 	}
@@ -148,7 +148,7 @@ public class HumanAI : MonoBehaviour {
 		yield return new WaitForSeconds(time_AliveAfter);
 		Reset();
 	}
-	void Screem()
+	void Scream()
 	{
 		audio.Play();
 		print("audio " + audio.isPlaying);
@@ -156,8 +156,8 @@ public class HumanAI : MonoBehaviour {
 	IEnumerator Change_YAxis(float new_value, float changeRate)
 	{
 			float current_Yaxis = transform.localPosition.y;
-			for(float temp=current_Yaxis; temp>=new_value; temp -= 0.05f){
-				transform.position = new Vector3(transform.localPosition.x, temp, transform.localPosition.z);
+			for(float y=current_Yaxis; y>=new_value; y -= 0.05f){
+				transform.position = new Vector3(transform.localPosition.x, y, transform.localPosition.z);
 				yield return new WaitForSeconds(changeRate);
 			}
 			yield return null;

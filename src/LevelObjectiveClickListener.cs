@@ -26,8 +26,8 @@ public class LevelObjectiveClickListener : MonoBehaviour {
 		gameObject.SetActive(false);
 		// The selected car is looked up by the name stored under "selected_car"; that object needs
 		// a Rotation component.
-		Rotation Script =GameObject.Find ( PlayerPrefs.GetString ( "selected_car" ) ).GetComponent <Rotation> () ; 
-		Script.ReAppearSteering ( 6f ) ;
+		Rotation rotate =GameObject.Find ( PlayerPrefs.GetString ( "selected_car" ) ).GetComponent <Rotation> () ; 
+		rotate.ReAppearSteering ( 6f ) ;
 	}
 	
 }

@@ -66,22 +66,22 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	}
 	
 	
-	public void CheckLevelLocked(int temp){
+	public void CheckLevelLocked(int index){
 		this.audio.PlayOneShot(sound_touch);
-		// Index temp is zero-based while unlockedLevels is a count: with 3 unlocked, indices 0 to
+		// index is zero-based while unlockedLevels is a count: with 3 unlocked, indices 0 to
 		// 2 are playable.
-		if (temp < unlockedLevels)
+		if (index < unlockedLevels)
 		{
 			
 			if(Application.platform == RuntimePlatform.Android 
 			&& !Application.isEditor)
 			{
-				FlurryAgent.Instance.logEvent("selectedLevel"+temp);		
+				FlurryAgent.Instance.logEvent("selectedLevel"+index);		
 			}
 			
 			
 			// The stored value is offset by 4 from the picture index, so index 0 stores 4.
-			PlayerPrefs.SetInt("level", temp+4);
+			PlayerPrefs.SetInt("level", index+4);
 			PlayerPrefs.Save();
 			
 			loading.SetActive(true);
@@ -98,10 +98,10 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		}     
 	}
 	
-	public void LevelLockDisplay(int temp)
+	public void LevelLockDisplay(int unlocked)
 	{
 		// Locks from the first locked index onward are shown; earlier locks are left as they are.
-		for (int i= temp;i<Locks.Length;i++){
+		for (int i= unlocked;i<Locks.Length;i++){
 			Locks[i].SetActive(true);
 		}
 	}
