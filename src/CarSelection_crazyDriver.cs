@@ -81,9 +81,7 @@ public class CarSelection_crazyDriver : MonoBehaviour
 		UnlockCar();
 	}
 	void DeductCash(int cashToDeduct){
-	int tempCash= PlayerPrefs.GetInt ("cash", 0);
-	 tempCash = tempCash - cashToDeduct;
-		PlayerPrefs.SetInt("cash",tempCash);
+		PlayerPrefs.SetInt("cash",PlayerPrefs.GetInt ("cash", 0) - cashToDeduct);
 		cashText.text=PlayerPrefs.GetInt ("cash", 0).ToString ();
 
 	}
@@ -113,8 +111,7 @@ public class CarSelection_crazyDriver : MonoBehaviour
 	}
 
 	void ChangeColor(GameObject sender){
-		string str = sender.name;
-		print (str);
+		print (sender.name);
 		int index = Cars[activeIndex].Material_Index;
 		
 		// Colour textures must be in Resources named "Car Textures/<car name>_<button name>".

@@ -9,7 +9,7 @@ public class Dailogesbutton : MonoBehaviour {
 	bool pressed;
 
 	void Start () {
-		render =	(SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+		render =	gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	void Update () {

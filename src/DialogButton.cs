@@ -23,7 +23,7 @@ public class DialogButton : MonoBehaviour {
 
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer> ().renderer;
+		render = gameObject.GetComponent<SpriteRenderer> ();
 
 
 	}

@@ -48,8 +48,7 @@ public class LevelSucessClickListener : MonoBehaviour {
 	
 	void FillText()
 	{
-		int currentlevel = GameController.CurrentLevel;
 		// CurrentLevel is zero-based, so level 0 shows "Level 1".
-		LevelNo_text.text = "Level "+(currentlevel+1);
+		LevelNo_text.text = "Level "+(GameController.CurrentLevel+1);
 	}
 }

@@ -11,13 +11,11 @@ public class MultiResGameObject : MonoBehaviour
 		float sh=Screen.height;
 
 		float objScaleX=transform.localScale.x;
-		float objScaleY=transform.localScale.y;
 		// The factor 0.6*sw/sh is 1 at 800x480 and about 1.067 at 1280x720; only X changes.
-		float tmpOScaleX1=objScaleX*480f/800f*sw/sh;
-		float tmpOScaleY2=objScaleY*800f/480f*sw/sh;
+		float scaleX=objScaleX*480f/800f*sw/sh;
 		if(MultiresScale)
 		{
-			transform.localScale=new Vector3(tmpOScaleX1,transform.localScale.y,transform.localScale.z);
+			transform.localScale=new Vector3(scaleX,transform.localScale.y,transform.localScale.z);
 		}
 		if(MultiresPosition)
 		{
