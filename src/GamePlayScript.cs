@@ -601,7 +601,7 @@ public class GamePlayScript : MonoBehaviour {
 		Timeshow.SetActive(true);
 		Timeshow.GetComponent<TextMesh>().text = PlayerPrefs.GetString("time");
 	}
-	 public void SetGameOverWithCrash(int val)
+	 public void SetGameOverWithCrash(int outcome)
 	{
 		Rotation.stopsteer = false;
 		GameOverDialogue.SetActive(true);
@@ -644,7 +644,7 @@ public class GamePlayScript : MonoBehaviour {
 			
 			bool showInter = false;
 		
-			if(val == 0) // Crashed
+			if(outcome == 0) // Crashed
 			{
 				audio.PlayOneShot(sound_crash);
 				
@@ -673,7 +673,7 @@ public class GamePlayScript : MonoBehaviour {
 			showInter = true;
 		
 		
-			}else if(val == 1) // Completed
+			}else if(outcome == 1) // Completed
 			{
 				StopGameObjects(true);
 				selectedCar.GetComponent("CarController").SendMessage("isGameStarted", false);
@@ -793,7 +793,7 @@ public class GamePlayScript : MonoBehaviour {
 			showInter = true;
 			audio.PlayOneShot(sound_win);
 				}
-		else if(val == 2) // Time up
+		else if(outcome == 2) // Time up
 		{
 			
 			selectedCar.GetComponent("CarController").SendMessage("isGameStarted", false);
